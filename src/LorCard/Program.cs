@@ -156,7 +156,7 @@ namespace LorCard
             }
 
             File.WriteAllText("cards/sets-en.json", System.Text.Json.JsonSerializer.Serialize(tcardObject));
-            LoadCards(debugMode);
+            LoadCards(!debugMode);
             Console.WriteLine("Done");
 
 
@@ -359,9 +359,9 @@ namespace LorCard
                     tempString += "\nCollectible: " + cardObject[cardNr].collectible.ToString();
                 }
                 if (gameimg)
-                    Process.Start(cardObject[cardNr].assets[0].gameAbsolutePath);
+                    Process.Start(new ProcessStartInfo(cardObject[cardNr].assets[0].gameAbsolutePath) { UseShellExecute = true });
                 if (auximg)
-                    Process.Start(cardObject[cardNr].assets[0].fullAbsolutePath);
+                    Process.Start(new ProcessStartInfo(cardObject[cardNr].assets[0].fullAbsolutePath) { UseShellExecute = true });
             }
             tempString += "\n";
             return tempString;
