@@ -29,17 +29,20 @@ namespace LorCard
             try
             {
 
-                deckObject.Clear();
                 string json = File.ReadAllText("decks/" + fileName + ".json");
-                DeckStruct[] decksTemp = JsonConvert.DeserializeObject<DeckStruct[]>(json);
+                DeckStruct[] decksTemp = JsonConvert.DeserializeObject<DeckStruct[]>(json) ?? throw new JsonSerializationException("No decks in file");
+                deckObject.Clear();
                 for (int i = 0; i < decksTemp.Length; i++)
                 {
                     deckObject.Add(decksTemp[i]);
                 }
 
             }
-            catch (Exception) {
+            catch (Exception e) when (e is FileNotFoundException || e is DirectoryNotFoundException) {
                 Console.WriteLine("File {0}.json not found", fileName);
+            }
+            catch (Exception) {
+                Console.WriteLine("File {0}.json is not a deck file", fileName);
             }
 
         }

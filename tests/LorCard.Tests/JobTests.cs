@@ -176,10 +176,13 @@ namespace LorCard.Tests
         [Fact]
         public void DeckFilesSaveAndLoad()
         {
-            string output = Run("deck save mine\ndeck rem 0\ndeck load mine\ndeck\ndeck load nope\nexit\n");
+            File.WriteAllText(Path.Combine(folder, "decks", "bad.json"), "{broken");
+            string output = Run("deck save mine\ndeck rem 0\ndeck load mine\ndeck\ndeck load nope\ndeck load bad\nexit\n");
             Assert.Contains("Seed", ReadFile("decks/mine.json"));
             Assert.Contains("Number of decks: 3", output);
             Assert.Contains("File nope.json not found", output);
+            Assert.Contains("File bad.json is not a deck file", output);
+            Assert.Contains("Seed", ReadFile("decks/def.json"));
         }
 
         [Fact]
