@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text.Json;
 using Newtonsoft.Json;
-using System.Linq;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
@@ -284,7 +283,7 @@ namespace LorCard
 
             string tempString = deckObject[deckNr].deckName;
             tempString += "\n Deckcode: " + deckObject[deckNr].deckCode;
-            tempString += "\n Number of unique cards: " + deckObject[deckNr].cardQuantity.Count<CardQuantity>();
+            tempString += "\n Number of unique cards: " + deckObject[deckNr].cardQuantity.Count;
             tempString += "\n Regions: ";
             for (int i = 0; i < deckObject[deckNr].regions.Count; i++)
             {
@@ -295,10 +294,10 @@ namespace LorCard
             else
                 tempString += "\n No recorde gmes yet!";
             tempString += "\n Cards in the deck: \n";
-            for (int i = 0; i < (deckObject[deckNr].cardQuantity).Count<CardQuantity>(); i++)
+            for (int i = 0; i < deckObject[deckNr].cardQuantity.Count; i++)
             {
                 string tempStr = "Error";
-                for (int j = 0; j < cardObject.Count<CardObject>(); j++)
+                for (int j = 0; j < cardObject.Count; j++)
                 {
                     if (cardObject[j].cardCode == deckObject[deckNr].cardQuantity[i].cardcode)
                         tempStr = cardObject[j].name;
