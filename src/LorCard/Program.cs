@@ -147,8 +147,6 @@ namespace LorCard
             {
                 string json = File.ReadAllText(files[i]);
 
-                string json2 = File.ReadAllText("cards/sets-en.json");
-
                 CardObject[] cardarr = JsonConvert.DeserializeObject<CardObject[]>(json);
 
                 for (int j = 0; j < cardarr.Length; j++)
@@ -252,9 +250,8 @@ namespace LorCard
                 {
                     LoadCards(!debugMode);
                 }
-                catch (Exception e) { 
-                    if(e!=null)
-                        thrown = true;
+                catch (Exception) { 
+                    thrown = true;
                 }
                 if(!thrown)
                     Console.WriteLine("Loaded cards");
