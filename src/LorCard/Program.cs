@@ -325,19 +325,19 @@ namespace LorCard
             }
             if (args.Length > 2)
             {
-                bool dauxil = false;
+                bool moreinfo = false;
                 bool gameimg = false;
                 bool auximg = false;
                 for (int i = 0; i < args.Length; i++)
                 {
                     if (args[i] == "-a")
-                        dauxil = true;
+                        moreinfo = true;
                     if (args[i] == "-og")
                         gameimg = true;
                     if (args[i] == "-oa")
                         auximg = true;
                 }
-                if (dauxil)
+                if (moreinfo)
                 {
                     tempString += "\nDescription: " + cardObject[cardNr].descriptionRaw;
                     if (cardObject[cardNr].rarity == "Champion")
